@@ -31,3 +31,26 @@ static class Play
     /// <summary>Fails on any exception the game logged.</summary>
     public static void Clean(this Host host) { Assert.True(host.Exceptions == 0, host.Output); }
 }
+
+static class More
+{
+    /// <summary>Loads scene again, after the test has set what it needs.</summary>
+    public static Host Load(this Host host, string scene)
+    {
+        Engine.LoadScene(scene);
+        return host;
+    }
+
+    /// <summary>Draws, holds into "BowInstant" and releases.</summary>
+    public static Host Shoot(this Host host) { return host.Run("press", "wait 0.6", "release", "wait 0.7"); }
+
+    /// <summary>From the Menu, as a player gets there: a bow button's select loads LevelSelection.</summary>
+    public static Host ToLevelSelection(System.Action prepare = null)
+    {
+        Host host = Play.Boot("Menu", "wait 0.1");
+        prepare?.Invoke();
+        return host.Run("click Bow1/select_Btn", "wait 1.2");
+    }
+
+    public static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
+}

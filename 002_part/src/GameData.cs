@@ -171,12 +171,11 @@ public class GameData : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sums stars over levels 0 to 100; level 0 is read as level 1, so level 1's stars are counted
-    /// twice.
+    /// Sums stars over levels 1 to 100.
     /// </summary>
     public static int GetNoOfStarsPlayerHave(){
     	int noOfStars=0;
-    	for(int i=0;i<=100;i++)
+    	for(int i=1;i<=100;i++)
     	{
             noOfStars+=GetCurrentLevelStar(i);
     	}

@@ -392,13 +392,14 @@ public class LevelSelection : MonoBehaviour {
     public void OnWatchVedioForCoins(){
     	OnClick();
     	rewardsType="Coins";
+    	if(JAllCalls.instance) JAllCalls.instance.GiveRewards();
 	}
 	public void OnWatchVideoToUnlockLevl(LevelButton levelBtn){
 		OnClick();
        rewardsType="Level";
        currentLevel=levelBtn.levelNo;
        Debug.Log("Level to Unlock is "+levelBtn.levelNo);
-		
+       if(JAllCalls.instance) JAllCalls.instance.GiveRewards();
 	}
 
 	public void OnBuyCoinsAtNotEnough_TS(){
@@ -567,6 +568,7 @@ public class LevelSelection : MonoBehaviour {
     }
 
     public void OnPurcaseItem(int no){
+        if(JAllCalls.instance) JAllCalls.instance.PurchaseItem(no);
     }
 
     public void OnCallBackPurchasedItem(int no){
@@ -643,6 +645,7 @@ public class LevelSelection : MonoBehaviour {
     }
     
     public void Share(){
+        if(JAllCalls.instance) JAllCalls.instance.Share();
     }
 	
 	public void OnRate()

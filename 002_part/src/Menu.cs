@@ -887,6 +887,12 @@ public class Menu : MonoBehaviour {
 			PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.yesNo,PopUpManager.TypeOfMessage.GetCoins_Succ);
 			rewardType="";
 			break;
+		case "Coins3000":
+			GameData.SetCoins(GameData.GetCoins()+3000);
+			UpdateCurrency();
+			PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.yesNo,PopUpManager.TypeOfMessage.GetCoins_Succ);
+			rewardType="";
+			break;
 		case "DoubleCoins":
 			GameData.SetCoins(GameData.GetCoins()+currentDoubleCoins);
 			// Each double-coins video pays the current amount, then doubles it: 1000, then 2000,
@@ -1086,7 +1092,7 @@ public class Menu : MonoBehaviour {
 			// object present, whether or not the Facebook connection succeeded.
 			if(!JAllCalls.IsSignInFacebookCreditGet()){
 				JAllCalls.SetIsSignInFacebookCreditGet("true");
-				PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok,PopUpManager.TypeOfMessage.unlockAllPlayerPurchased);  
+				PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok,PopUpManager.TypeOfMessage.facebookloginSucc);  
 				GameData.SetCoins(GameData.GetCoins()+250);
 				if(JNotification.instance){
 					JNotification.instance.ToastMessage("Successfully Rewarded 250 Coins");

@@ -193,6 +193,17 @@ public class MenuMadness : MonoBehaviour
 
     public void OnSignIn()
     {
+        if (JAllCalls.instance)
+        {
+            if (JAllCalls.instance.IsConnectedWithGoogle())
+            {
+                JAllCalls.instance.SignOutGoogle();
+            }
+            else
+            {
+                JAllCalls.instance.SignInGoogle();
+            }
+        }
     }
 
     public void ApplySpecificSignOption()
@@ -202,6 +213,10 @@ public class MenuMadness : MonoBehaviour
 
     public void CallBackSignInSucc()
     {
+        if (JAllCalls.instance)
+        {
+            signInRend_Setting.sprite = JAllCalls.instance.IsConnectedWithGoogle() ? signOut_Image : signIn_Image;
+        }
     }
 
     public void OnBackBowSel()
@@ -352,6 +367,7 @@ public class MenuMadness : MonoBehaviour
 
     public void OnPurcaseItem(int no)
     {
+        if (JAllCalls.instance) JAllCalls.instance.PurchaseItem(no);
     }
 
     /// <summary>
@@ -435,6 +451,7 @@ public class MenuMadness : MonoBehaviour
 
     public void Share()
     {
+        if (JAllCalls.instance) JAllCalls.instance.Share();
     }
 
     public void RateTheGame()
@@ -444,22 +461,25 @@ public class MenuMadness : MonoBehaviour
 
     public void WatchToGet_Coins_At_NotEnough()
     {
-        // These only record what the next watched video should grant and which pop-up to close;
-        // CallBackVideo pays out later.
+        // These record what the watched video should grant and which pop-up to close, then start
+        // the video; CallBackVideo pays out when it ends.
         rewardType = "Coins";
         atPanel = "NotEnough";
+        if (JAllCalls.instance) JAllCalls.instance.GiveRewards();
     }
 
     public void WatchToGet_Coins_At_Unlock()
     {
         rewardType = "Coins";
         atPanel = "UnlockBow";
+        if (JAllCalls.instance) JAllCalls.instance.GiveRewards();
     }
 
     public void WatchToGet_Coins_At_Store()
     {
         rewardType = "Coins";
         atPanel = "Store";
+        if (JAllCalls.instance) JAllCalls.instance.GiveRewards();
     }   
 
     public void CallBackVideo()
@@ -510,6 +530,7 @@ public class MenuMadness : MonoBehaviour
 
     public void OnMoreGame()
     {
+        if (JAllCalls.instance) JAllCalls.instance.ShowMoreGames();
     }
 
     // ------ Update ----- //
