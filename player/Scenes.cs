@@ -205,7 +205,8 @@ public static class Scenes
 
     static void BuildInGame()
     {
-        MainCamera("Main Camera").transform.position = new Vector3(0, 2, -3);
+        Camera main = MainCamera("Main Camera");
+        main.transform.position = new Vector3(0, 2, -3);
         GameObject cam1 = Obj("Cam1");
         cam1.tag = "Cam1";
         cam1.AddComponent<Camera>();
@@ -291,7 +292,7 @@ public static class Scenes
         CardHandler car = Script<CardHandler>();
         car.gameObject.AddComponent<Animator>();
         Fill(car, ("tires", 4));
-        Script<FixedTo>().fixedTo = archer;
+        Script<FixedTo>().fixedTo = main.gameObject;
         EnableContent content = Script<EnableContent>();
         content.objToActive = Obj("objToActive", content.gameObject, false);
         EnableRigidbody falling = Script<EnableRigidbody>();

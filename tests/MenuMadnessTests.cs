@@ -9,17 +9,17 @@ public class MenuMadnessTests
     {
         Host h = Play.Boot("Menu", "wait 0.1", "click MenuMadness.OnPlay");
         Assert.Equal("Out", h.Trigger("TitleObj"));
-        h.Run("wait 3");
+        h.Then("wait 3");
         Assert.Equal("In", h.Trigger("panelObj"));
         Assert.Equal(0, h.Find("backBtn_bowSelection").transform.localPosition.x, 1);
-        h.Run("click MenuMadness.OnBackBowSel", "wait 1");
+        h.Then("click MenuMadness.OnBackBowSel", "wait 1");
         Assert.Equal("Out", h.Trigger("panelObj"));
         Assert.Equal("In", h.Trigger("TitleObj"));
         GameData.SetComeFrom("Sel");
-        h.Load("Menu").Run("wait 0.5");
+        h.Load("Menu").Then("wait 0.5");
         Assert.Equal("Out", h.Trigger("MenuMadness/fadeObj"));
         Assert.Null(h.Trigger("TitleObj"));
-        h.Run("wait 0.6");
+        h.Then("wait 0.6");
         Assert.Equal("In", h.Trigger("TitleObj"));
         h.Clean();
     }
@@ -34,10 +34,10 @@ public class MenuMadnessTests
         Assert.True(h.Shown("Bow2/priceObj"));
         Assert.False(h.Shown("Bow2/select_Btn"));
         GameData.SetPlayerBow(3);
-        h.Run("click Bow1/select_Btn");
+        h.Then("click Bow1/select_Btn");
         Assert.Equal(1, GameData.GetPlayerBow());
         Assert.True(h.Shown("loadingPanel"));
-        h.Run("wait 1.1");
+        h.Then("wait 1.1");
         Assert.Equal("LevelSelection", More.Scene);
         h.Clean();
     }
@@ -47,23 +47,23 @@ public class MenuMadnessTests
     {
         Host h = Play.Boot("Menu", "wait 0.1");
         GameData.SetCoins(2200);
-        h.Run("click Bow3/buy_Btn");
+        h.Then("click Bow3/buy_Btn");
         Assert.Equal(700, GameData.GetCoins());
         Assert.True(h.Shown("Bow3/select_Btn"));
         Assert.Equal("In", h.Trigger("anim_Unlock_Panel"));
-        h.Run("click Bow5/buy_Btn");
+        h.Then("click Bow5/buy_Btn");
         Assert.False(GameData.IsBowUnLock(5));
         Assert.Equal("In", h.Trigger("anim_NotEnough_Panel"));
         Assert.Equal("700", h.Text("youHaveOnly_txt"));
-        h.Run("click MenuMadness.OnStore_At_NotEnough", "wait 1");
+        h.Then("click MenuMadness.OnStore_At_NotEnough", "wait 1");
         Assert.Equal("Out", h.Trigger("anim_NotEnough_Panel"));
         Assert.Equal("In", h.Trigger("MenuMadness/panel_Store"));
-        h.Run("click MenuMadness.OnBackStore", "wait 1");
+        h.Then("click MenuMadness.OnBackStore", "wait 1");
         Assert.Equal("Out", h.Trigger("MenuMadness/panel_Store"));
         Assert.Equal("In", h.Trigger("panelObj"));
-        h.Run("click MenuMadness.OnSettings", "wait 1");
+        h.Then("click MenuMadness.OnSettings", "wait 1");
         Assert.Equal("In", h.Trigger("panel_setting"));
-        h.Run("click MenuMadness.OnBackSetting", "wait 1");
+        h.Then("click MenuMadness.OnBackSetting", "wait 1");
         Assert.Equal("Out", h.Trigger("panel_setting"));
         h.Clean();
     }
@@ -75,9 +75,9 @@ public class MenuMadnessTests
         Assert.Equal(500, GameData.GetCoins());
         Assert.Equal("Out", h.Trigger("anim_NotEnough_Panel"));
         Assert.Equal("In", h.Trigger("anim_succ_GetCoins_Panel"));
-        h.Run("click MenuMadness.WatchToGet_Coins_At_Unlock", "wait 1.5");
+        h.Then("click MenuMadness.WatchToGet_Coins_At_Unlock", "wait 1.5");
         Assert.Equal("Out", h.Trigger("anim_Unlock_Panel"));
-        h.Run("click MenuMadness.WatchToGet_Coins_At_Store", "wait 1.5");
+        h.Then("click MenuMadness.WatchToGet_Coins_At_Store", "wait 1.5");
         Assert.Equal(1500, GameData.GetCoins());
         h.Clean();
     }
@@ -96,16 +96,16 @@ public class MenuMadnessTests
         Assert.Equal(30000, GameData.GetCoins());
         JAllCalls.instance.PayForTest(4);
         Assert.Equal("In", h.Trigger("anim_success_item4_panel"));
-        h.Run("click MenuMadness.Share", "click MenuMadness.RateTheGame", "click MenuMadness.OnMoreGame", "click MenuMadness.OnSignIn");
+        h.Then("click MenuMadness.Share", "click MenuMadness.RateTheGame", "click MenuMadness.OnMoreGame", "click MenuMadness.OnSignIn");
         Assert.Contains("share sheet shown", h.Output);
         Assert.Contains("OpenURL market://", h.Output);
         Assert.Contains(ZalviLin.JAllIDS.moregameUrl, h.Output);
         Assert.Equal("signOut_Image", h.Find("signInRend_Setting").GetComponent<Image>().sprite.name);
-        h.Run("click MenuMadness.OnSignIn");
+        h.Then("click MenuMadness.OnSignIn");
         Assert.Equal("signIn_Image", h.Find("signInRend_Setting").GetComponent<Image>().sprite.name);
-        h.Run("key Escape");
+        h.Then("key Escape");
         Assert.Equal("In", h.Trigger("anim_Exit_Page"));
-        h.Run("key Escape");
+        h.Then("key Escape");
         Assert.Equal("Out", h.Trigger("anim_Exit_Page"));
         Assert.False(h.Run("click MenuMadness.OnExit_Yes"));
         h.Clean();

@@ -10,7 +10,7 @@ public class MenuTests
         Host h = Play.Boot("Menu");
         GameData.SetCoins(120);
         PlayerPrefs.SetString("Music", "Off");
-        h.Load("Menu").Run("wait 2");
+        h.Load("Menu").Then("wait 2");
         Assert.Equal(1, h.ScaleX("title"));
         Assert.Equal(1, h.ScaleX("play_title"));
         Assert.Equal("120", h.Text("coinsText"));
@@ -25,12 +25,12 @@ public class MenuTests
         Host h = Play.Boot("Menu", "wait 1", "click Menu.OnSettings", "click Menu.OnBack", "wait 1");
         Assert.Equal(1, h.ScaleX("panel_settings"));
         Assert.Equal(0, h.ScaleX("title"));
-        h.Run("click Menu.OnBack", "wait 1");
+        h.Then("click Menu.OnBack", "wait 1");
         Assert.Equal(1, h.ScaleX("title"));
         Assert.Equal(0, h.ScaleX("panel_settings"));
-        h.Run("click Menu.OnPlay", "wait 1", "click Menu.OnShop", "wait 1");
+        h.Then("click Menu.OnPlay", "wait 1", "click Menu.OnShop", "wait 1");
         Assert.Equal(1, h.ScaleX("panelT_Store"));
-        h.Run("click Menu.OnBack", "wait 1");
+        h.Then("click Menu.OnBack", "wait 1");
         Assert.Equal(0, h.ScaleX("panelT_Store"));
         Assert.Equal(0, h.Find("panelT_LS").transform.position.x);
         h.Clean();
@@ -41,14 +41,14 @@ public class MenuTests
     {
         Host h = Play.Boot("Menu", "wait 1", "click Menu.OnPlay", "wait 1", "click Level2", "wait 1");
         Assert.Equal("PLEASE WAIT!", h.Text("destTTxt"));
-        h.Run("wait 4");
+        h.Then("wait 4");
         Assert.True(GameData.IsLevelUnlock(2));
         Assert.False(h.Shown("Level2/lockBtn"));
         Assert.Equal("You just unlock a new Level", h.Text("destMTxt"));
-        h.Run("click okBtn", "click Level2", "wait 1.2");
+        h.Then("click okBtn", "click Level2", "wait 1.2");
         Assert.Equal(2, GameData.GetLevel());
         Assert.Equal(1, h.ScaleX("panelT_BS"));
-        h.Run("click Menu.OnSet 2");
+        h.Then("click Menu.OnSet 2");
         Assert.True(h.Shown("Level11"));
         Assert.False(h.Shown("Level1"));
         h.Clean();
@@ -63,12 +63,12 @@ public class MenuTests
         Assert.Equal("15,000", h.Text("priceTxt_Bow"));
         Assert.Equal("5x", h.Text("watchTxt_Bow"));
         Assert.True(h.Shown("buy_BS"));
-        h.Run("wait 0.4", "click Menu.OnPreBow");
+        h.Then("wait 0.4", "click Menu.OnPreBow");
         Assert.Equal("1.2M", h.Text("length_Bow"));
         Assert.True(h.Shown("play_BS"));
-        h.Run("click Menu.OnPlayAtBS", "wait 3");
+        h.Then("click Menu.OnPlayAtBS", "wait 3");
         Assert.True(h.Find("loadingFilled_Image").GetComponent<Image>().fillAmount > 0);
-        h.Run("wait 5");
+        h.Then("wait 5");
         Assert.Equal("InGame", More.Scene);
         Assert.Equal(1, GameData.GetPlayerBow());
         h.Clean();
@@ -79,14 +79,14 @@ public class MenuTests
     {
         Host h = Play.Boot("Menu", "wait 1", "click Menu.OnPlay", "wait 1", "click Level1", "wait 1");
         GameData.SetCoins(20000);
-        h.Run("click Menu.OnNextBow", "click Menu.OnBuyBow");
+        h.Then("click Menu.OnNextBow", "click Menu.OnBuyBow");
         Assert.Equal(5000, GameData.GetCoins());
         Assert.True(GameData.IsBowUnLock(2));
         Assert.Equal("You just unlock a new Bow", h.Text("destMTxt"));
-        h.Run("wait 0.4", "click Menu.OnNextBow", "click Menu.OnBuyBow");
+        h.Then("wait 0.4", "click Menu.OnNextBow", "click Menu.OnBuyBow");
         Assert.False(GameData.IsBowUnLock(3));
         Assert.Equal("You have insufficient Coins", h.Text("destMTxt"));
-        h.Run("click yesBtn", "wait 1");
+        h.Then("click yesBtn", "wait 1");
         Assert.Equal(1, h.ScaleX("panelT_Store"));
         Assert.Equal(0, h.ScaleX("PopUpManager"));
         h.Clean();
@@ -99,7 +99,7 @@ public class MenuTests
             "click Menu.OnFreeUnlockBow", "wait 9.6");
         Assert.False(GameData.IsBowUnLock(2));
         Assert.Equal("1x", h.Text("watchTxt_Bow"));
-        h.Run("wait 3");
+        h.Then("wait 3");
         Assert.True(GameData.IsBowUnLock(2));
         Assert.True(h.Shown("play_BS"));
         h.Clean();
@@ -113,9 +113,9 @@ public class MenuTests
         Assert.Equal(500, GameData.GetCoins());
         Assert.Equal("500", h.Text("coinsText"));
         Assert.Equal("Watch again to get 1000 Coins ?", h.Text("destBTxt"));
-        h.Run("click yesBtn", "wait 2", "click yesBtn", "wait 2");
+        h.Then("click yesBtn", "wait 2", "click yesBtn", "wait 2");
         Assert.Equal(500 + 1000 + 2000, GameData.GetCoins());
-        h.Run("click Menu.OnWatchToGet3000", "wait 2");
+        h.Then("click Menu.OnWatchToGet3000", "wait 2");
         Assert.Equal(6500, GameData.GetCoins());
         h.Clean();
     }
@@ -133,7 +133,7 @@ public class MenuTests
         JAllCalls.instance.PayForTest(3);
         Assert.True(GameData.IsBowUnLock(5));
         foreach (int item in new[] { 4, 5, 6, 7, 8 }) JAllCalls.instance.PayForTest(item);
-        h.Run("wait 1");
+        h.Then("wait 1");
         Assert.Equal(350000 + 200000 + 100000 + 45000 + 15000 + 30000 + 60000, GameData.GetCoins());
         Assert.Equal(GameData.GetCoins().ToString(), h.Text("coinsText"));
         h.Clean();
@@ -144,7 +144,7 @@ public class MenuTests
     {
         Host h = Play.Boot("Menu", "wait 1", "key Escape");
         Assert.True(h.Shown("exitPage"));
-        h.Run("key Escape");
+        h.Then("key Escape");
         Assert.False(h.Shown("exitPage"));
         Assert.False(h.Run("click Menu.YesExitGame"));
         h.Clean();
@@ -156,9 +156,9 @@ public class MenuTests
         Host h = Play.Boot("Menu", "wait 1", "click Menu.OnSignInWithG");
         Assert.Equal(250, GameData.GetCoins());
         Assert.Equal("signOutG", h.Find("signGImage").GetComponent<Image>().sprite.name);
-        h.Run("click Menu.OnSigninAtSettings");
+        h.Then("click Menu.OnSigninAtSettings");
         Assert.Equal("signInG", h.Find("signGImage").GetComponent<Image>().sprite.name);
-        h.Run("click Menu.OnSigninAtSettings", "click Menu.OnSignInWithF");
+        h.Then("click Menu.OnSigninAtSettings", "click Menu.OnSignInWithF");
         Assert.Equal(500, GameData.GetCoins());
         Assert.Equal("signOutFb", h.Find("signFImage").GetComponent<Image>().sprite.name);
         Assert.Equal("You just reward 250 coins for first time login", h.Text("destMTxt"));
@@ -170,12 +170,12 @@ public class MenuTests
     {
         Host h = Play.Boot("Menu", "wait 1");
         Assert.True(h.Shown("youtubeSubs_LS"));
-        h.Run("click Menu.YouTubeScribeClick", "wait 1");
+        h.Then("click Menu.YouTubeScribeClick", "wait 1");
         Assert.Equal("1000", h.Text("coinsText"));
         Assert.True(h.Shown("freecredit_LS"));
         Assert.False(h.Shown("youtubeSubs_LS"));
         Assert.Equal("You just rewarded some 1000 coins for subscribing our channel", h.Text("destMTxt"));
-        h.Run("click Menu.OnLeaderBoard", "click Menu.OnAchievements", "click Menu.OnShare", "click Menu.OnMoreGames", "click Menu.OnRate",
+        h.Then("click Menu.OnLeaderBoard", "click Menu.OnAchievements", "click Menu.OnShare", "click Menu.OnMoreGames", "click Menu.OnRate",
             "click Menu.FreeCredit");
         foreach (string said in new[] { "leaderboard shown", "achievements shown", "share sheet shown", ZalviLin.JAllIDS.moregameUrl,
             ZalviLin.JAllIDS.rateUrlIOS, ZalviLin.JAllIDS.youtubesubUrl, "free credit offer shown" })
@@ -188,7 +188,7 @@ public class MenuTests
     {
         Host h = Play.Boot("Menu");
         GameData.SetComeFrom("Com");
-        h.Load("Menu").Run("wait 2");
+        h.Load("Menu").Then("wait 2");
         Assert.Equal(0, h.Find("panelT_LS").transform.position.x);
         Assert.Equal(0, h.ScaleX("title"));
         Assert.Equal("", GameData.GetComeFrom());
@@ -203,17 +203,17 @@ public class MenuTests
         PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.retry, PopUpManager.TypeOfMessage.pleaseWait);
         Assert.True(h.Shown("retryBtn"));
         Assert.False(h.Shown("okGroup"));
-        h.Run("click retryBtn");
+        h.Then("click retryBtn");
         Assert.Contains("reward video started", h.Output);
         PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.yesNo, PopUpManager.TypeOfMessage.levelisUnlock_Succ);
         Assert.False(h.Shown("retryBtn"));
-        h.Run("click yesBtn");
+        h.Then("click yesBtn");
         Assert.Contains("share sheet shown", h.Output);
         PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok, PopUpManager.TypeOfMessage.purchasedCoins);
-        h.Run("wait 1");
+        h.Then("wait 1");
         Assert.Equal(1, h.ScaleX("PopUpManager"));
         Assert.Equal("Successfully get coins", h.Text("destMTxt"));
-        h.Run("click okBtn", "wait 1");
+        h.Then("click okBtn", "wait 1");
         Assert.Equal(0, h.ScaleX("PopUpManager"));
         h.Clean();
     }

@@ -13,11 +13,12 @@ static class Play
     {
         Host host = new Host();
         host.Boot(scene);
-        Run(host, lines);
+        host.Then(lines);
         return host;
     }
 
-    public static Host Run(this Host host, params string[] lines)
+    /// <summary>Runs the command lines in turn.</summary>
+    public static Host Then(this Host host, params string[] lines)
     {
         foreach (string line in lines) host.Run(line);
         return host;
@@ -42,14 +43,14 @@ static class More
     }
 
     /// <summary>Draws, holds into "BowInstant" and releases.</summary>
-    public static Host Shoot(this Host host) { return host.Run("press", "wait 0.6", "release", "wait 0.7"); }
+    public static Host Shoot(this Host host) { return host.Then("press", "wait 0.6", "release", "wait 0.7"); }
 
     /// <summary>From the Menu, as a player gets there: a bow button's select loads LevelSelection.</summary>
     public static Host ToLevelSelection(System.Action prepare = null)
     {
         Host host = Play.Boot("Menu", "wait 0.1");
         prepare?.Invoke();
-        return host.Run("click Bow1/select_Btn", "wait 1.2");
+        return host.Then("click Bow1/select_Btn", "wait 1.2");
     }
 
     public static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
