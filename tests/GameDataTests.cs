@@ -35,3 +35,15 @@ public class GameDataTests
         Assert.False(GameData.IsLevelUnlock(8));
     }
 }
+
+public class StarTests
+{
+    [Fact]
+    public void StarsAreSummedOncePerLevel()
+    {
+        Engine.Reset();
+        GameData.SetCurrentLevelStar(1, 3);
+        GameData.SetCurrentLevelStar(100, 2);
+        Assert.Equal(5, GameData.GetNoOfStarsPlayerHave());
+    }
+}
