@@ -400,6 +400,7 @@ public class LevelSelection : MonoBehaviour {
        currentLevel=levelBtn.levelNo;
        Debug.Log("Level to Unlock is "+levelBtn.levelNo);
        if(JAllCalls.instance) JAllCalls.instance.GiveRewards();
+		
 	}
 
 	public void OnBuyCoinsAtNotEnough_TS(){
