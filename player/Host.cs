@@ -167,7 +167,7 @@ public class Host
             {
                 if (a.lastTrigger != null) s.Append(" trigger=" + a.lastTrigger);
                 foreach (var kv in a.Integers) if (kv.Value != 0) s.Append(" " + kv.Key + "=" + kv.Value);
-                if (a.currentState() != "") s.Append(" state=" + a.currentState());
+                if (a.stateName != "") s.Append(" state=" + a.stateName);
             }
             if ((c is Behaviour b && !b.enabled) || (c is Renderer r && !r.enabled)) s.Append(" enabled=false");
         }

@@ -84,7 +84,6 @@ namespace UnityEngine
             foreach (Coroutine co in coroutines.ToArray())
                 if (co.Alive && co.Ready) co.Step();
             coroutines.RemoveAll(c => !c.Alive);
-            RunTimers();
             DestroyQueued();
             if (pendingScene != null) LoadPending();
             Input.EndFrame();

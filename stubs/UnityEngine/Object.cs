@@ -28,7 +28,8 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t)
         {
             if (!obj) return;
-            Engine.AddTimer(t, null, () => Engine.destroyQueue.Add(obj));
+            if (t <= 0) Engine.destroyQueue.Add(obj);
+            else Engine.AddTimer(t, null, () => Engine.destroyQueue.Add(obj));
         }
 
         public static void DontDestroyOnLoad(Object target)

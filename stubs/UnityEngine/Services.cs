@@ -211,21 +211,23 @@ namespace UnityEngine
                 if (row.param != name || row.value != value) continue;
                 nextState = row.state;
                 nextAt = Time.time + row.delay;
-                currentState();
             }
         }
 
         /// <summary>Stand-in only: the state name now.</summary>
-        public string currentState()
+        public string stateName
         {
-            if (nextState != null && Time.time >= nextAt) { state = nextState; nextState = null; }
-            return state;
+            get
+            {
+                if (nextState != null && Time.time >= nextAt) { state = nextState; nextState = null; }
+                return state;
+            }
         }
 
         /// <summary>Stand-in only: the integer parameters.</summary>
         public IEnumerable<KeyValuePair<string, int>> Integers { get { return ints; } }
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = currentState() }; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = stateName }; }
 
         internal override void OnCloned()
         {
