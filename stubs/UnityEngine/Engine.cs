@@ -58,7 +58,7 @@ namespace UnityEngine
             objects.Clear(); coroutines.Clear(); destroyQueue.Clear(); pendingAwake.Clear(); timers.Clear();
             scenes.Clear(); sceneOrder.Clear();
             pendingScene = null; activeScene = new Scene(); fixedTime = 0; building = false;
-            Time.Reset(); Input.EndFrame(); Input.Release(); PlayerPrefs.Reset(); Resources.Reset(); Physics.Reset();
+            Time.Reset(); Input.Release(); Input.EndFrame(); PlayerPrefs.Reset(); Resources.Reset(); Physics.Reset();
             Application.quitRequested = false;
             Application.ClearLog();
         }
@@ -72,13 +72,15 @@ namespace UnityEngine
                 fixedTime -= Time.fixedDeltaTime;
                 Physics.Step(Time.fixedDeltaTime);
             }
-            foreach (MonoBehaviour b in Behaviours())
+            // One list serves both passes: what Start adds is not started, so it has no Update this frame.
+            List<MonoBehaviour> behaviours = Behaviours();
+            foreach (MonoBehaviour b in behaviours)
             {
                 if (b.started || !b.awoken || !b.enabled || !b || !b.gameObject.activeInHierarchy) continue;
                 b.started = true;
                 Call(b, "Start", null);
             }
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in behaviours)
                 if (b.started && b.enabled && b && b.gameObject.activeInHierarchy) Call(b, "Update", null);
             RunTimers();
             foreach (Coroutine co in coroutines.ToArray())

@@ -264,11 +264,8 @@ namespace UnityEngine
             copy.name = original.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component src && !(src is Transform)) CopyFields(src, (Component)pair.Value, map);
-            bool wasBuilding = Engine.building;
-            Engine.building = false;
             foreach (Object o in map.Values)
                 if (o is Component c) Engine.Awaken(c);
-            Engine.building = wasBuilding;
             return copy;
         }
 
