@@ -150,6 +150,7 @@ public class Host
 
     static string F(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }
     static string V(Vector3 v) { return "(" + F(v.x) + "," + F(v.y) + "," + F(v.z) + ")"; }
+    static string C(Color c) { return "(" + F(c.r) + "," + F(c.g) + "," + F(c.b) + "," + F(c.a) + ")"; }
 
     /// <summary>key=value for what differs from default.</summary>
     public static string Describe(GameObject go)
@@ -163,6 +164,10 @@ public class Host
             if (c is Text text && text.text != "") s.Append(" text=\"" + text.text + "\"");
             if (c is Image img && img.fillAmount != 1) s.Append(" fill=" + F(img.fillAmount));
             if (c is Image im && im.sprite) s.Append(" sprite=" + im.sprite.name);
+            if (c is Graphic g && g.color != Color.white) s.Append(" color=" + C(g.color));
+            if (c is GUITexture gt && gt.color != new Color(0.5f, 0.5f, 0.5f, 0.5f)) s.Append(" color=" + C(gt.color));
+            if (c is GUITexture gi && !gi.pixelInset.Equals(default(Rect)))
+                s.Append(" inset=(" + F(gi.pixelInset.x) + "," + F(gi.pixelInset.y) + "," + F(gi.pixelInset.width) + "," + F(gi.pixelInset.height) + ")");
             if (c is Animator a)
             {
                 if (a.lastTrigger != null) s.Append(" trigger=" + a.lastTrigger);

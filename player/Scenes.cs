@@ -192,7 +192,11 @@ public static class Scenes
             LevelButton level = Obj("Level" + i, ls.panel_LS).AddComponent<LevelButton>();
             level.levelNo = i;
             Fill(level, ("star", 3));
-            level.gameObject.AddComponent<Button>().onClick.AddListener(() => ls.OnPlayLevel(level));
+            level.gameObject.AddComponent<Button>().onClick.AddListener(() =>
+            {
+                if (level.lockBtn.activeSelf) ls.OnWatchVideoToUnlockLevl(level);
+                else ls.OnPlayLevel(level);
+            });
         }
     }
 

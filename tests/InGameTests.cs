@@ -108,7 +108,7 @@ public class InGameTests
         Assert.Equal(1, h.ScaleX("page_SaveMeArrow"));
         Assert.False(h.Shown("inGameContent0"));
         h.Then("click GameManager.OnContinueForArrow", "wait 1.5");
-        Assert.Equal(6, GameManager.instance.noOfArrowAvailable);
+        Assert.Equal("6", h.Text("available_Arrows"));
         Assert.Equal(0, h.ScaleX("page_SaveMeArrow"));
         h.Shoot().Shoot().Shoot().Shoot().Shoot().Shoot().Then("wait 6");
         h.Then("click GameManager.OnNoThanksForArrow", "wait 1");
@@ -131,6 +131,8 @@ public class InGameTests
         h.Then("click GameManager.OnContinueForTime", "wait 1.5");
         Assert.Equal(0, h.ScaleX("page_SaveMeTimer"));
         Assert.Equal("0:59", h.Text("timerText"));
+        h.Then("wait 60");
+        Assert.Equal(1, h.ScaleX("page_SaveMeTimer"));
         h = Level(2, "wait 100.5", "click GameManager.OnNoThanksForTime", "wait 1");
         Assert.Equal(1, h.ScaleX("panelT_Failed"));
         GameManager first = GameManager.instance;

@@ -43,10 +43,10 @@ public class LevelSelectionTests
     [Fact]
     public void ThemeSelectShowsLevelsThenBackToThemesAndMenu()
     {
-        Host h = More.ToLevelSelection(() => GameData.UnlockLevel(2));
+        Host h = More.ToLevelSelection(() => { GameData.SetLevel(22); Stars(19); GameData.UnlockLevel(22); });
         h.Then("click LevelSelection.OnThemeSelect", "wait 1");
         Assert.Equal("In", h.Trigger("panel_LS"));
-        Assert.Equal(1, GameData.GetCurrentTheme());
+        Assert.Equal(2, GameData.GetCurrentTheme());
         Assert.False(h.Shown("Level2/lockBtn"));
         Assert.True(h.Shown("Level3/lockBtn"));
         h.Then("click LevelSelection.OnLevelSelBack", "wait 2.5");
@@ -80,8 +80,8 @@ public class LevelSelectionTests
     [Fact]
     public void PlayingALevelSavesItsGlobalNumberAndLoadsTheGame()
     {
-        Host h = More.ToLevelSelection(() => Stars(19));
-        h.Then("click LevelSelection.OnNext", "wait 1.2", "click Level5", "wait 1");
+        Host h = More.ToLevelSelection(() => { Stars(19); GameData.UnlockLevel(25); });
+        h.Then("click LevelSelection.OnNext", "wait 1.2", "click LevelSelection.OnThemeSelect", "wait 1", "click Level5", "wait 1");
         Assert.Equal(25, GameData.GetLevel());
         Assert.True(h.Find("progressBar_LO").GetComponent<Image>().fillAmount > 0.3f);
         Assert.EndsWith("%", h.Text("percentTxt_LO"));
@@ -93,14 +93,17 @@ public class LevelSelectionTests
     [Fact]
     public void VideosPayCoinsAndUnlockLevelsPurchasesShareRateAndExit()
     {
-        Host h = More.ToLevelSelection();
+        Host h = More.ToLevelSelection(() => Stars(19));
         h.Then("click LevelSelection.OnWatchVedioForCoins", "wait 1.2");
         Assert.Equal(500, GameData.GetCoins());
         Assert.Equal("500", h.Text("noOfCoinsPlayerHave_TS"));
         Assert.Equal("In", h.Trigger("anim_GetCoins_video_Level"));
-        h.Then("click LevelSelection.OnWatchVideoToUnlockLevl Level3", "wait 1.2");
-        Assert.True(GameData.IsLevelUnlock(3));
+        h.Then("click LevelSelection.OnNext", "wait 1.2", "click LevelSelection.OnThemeSelect", "wait 1", "click Level3", "wait 1.2");
+        Assert.True(GameData.IsLevelUnlock(23));
+        Assert.False(GameData.IsLevelUnlock(3));
+        Assert.False(h.Shown("Level3/lockBtn"));
         Assert.Equal("In", h.Trigger("anim_UnlockedLevel_Level"));
+        Assert.Equal("LevelSelection", More.Scene);
         h.Then("click LevelSelection.OnPurcaseItem 4");
         Assert.Contains("item 4 was not paid", h.Output);
         Assert.Equal(500, GameData.GetCoins());

@@ -79,6 +79,8 @@ public class MenuMadnessTests
         Assert.Equal("Out", h.Trigger("anim_Unlock_Panel"));
         h.Then("click MenuMadness.WatchToGet_Coins_At_Store", "wait 1.5");
         Assert.Equal(1500, GameData.GetCoins());
+        h.Then("click Menu.OnWatchToGetCoins", "wait 2");
+        Assert.Equal(2000, GameData.GetCoins());
         h.Clean();
     }
 

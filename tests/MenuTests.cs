@@ -33,6 +33,8 @@ public class MenuTests
         h.Then("click Menu.OnBack", "wait 1");
         Assert.Equal(0, h.ScaleX("panelT_Store"));
         Assert.Equal(0, h.Find("panelT_LS").transform.position.x);
+        h.Then("click Menu.OnBack", "wait 1", "click Menu.OnStore", "wait 1", "click Menu.OnBack", "wait 1");
+        Assert.Equal(1, h.ScaleX("title"));
         h.Clean();
     }
 
@@ -45,6 +47,8 @@ public class MenuTests
         Assert.True(GameData.IsLevelUnlock(2));
         Assert.False(h.Shown("Level2/lockBtn"));
         Assert.Equal("You just unlock a new Level", h.Text("destMTxt"));
+        h.Then("click MenuMadness.WatchToGet_Coins_At_Store", "wait 4");
+        Assert.Equal(1, GameData.GetIsAlreadyWatch("Level2"));
         h.Then("click okBtn", "click Level2", "wait 1.2");
         Assert.Equal(2, GameData.GetLevel());
         Assert.Equal(1, h.ScaleX("panelT_BS"));
@@ -102,6 +106,9 @@ public class MenuTests
         h.Then("wait 3");
         Assert.True(GameData.IsBowUnLock(2));
         Assert.True(h.Shown("play_BS"));
+        int watched = GameData.GetIsAlreadyWatch("Bow2");
+        h.Then("click MenuMadness.WatchToGet_Coins_At_Store", "wait 4");
+        Assert.Equal(watched, GameData.GetIsAlreadyWatch("Bow2"));
         h.Clean();
     }
 
@@ -115,6 +122,7 @@ public class MenuTests
         Assert.Equal("Watch again to get 1000 Coins ?", h.Text("destBTxt"));
         h.Then("click yesBtn", "wait 2", "click yesBtn", "wait 2");
         Assert.Equal(500 + 1000 + 2000, GameData.GetCoins());
+        Assert.Equal("3500", h.Text("coinsText"));
         h.Then("click Menu.OnWatchToGet3000", "wait 2");
         Assert.Equal(6500, GameData.GetCoins());
         h.Clean();
@@ -154,12 +162,14 @@ public class MenuTests
     public void SignInsPay250OnceAndChangeTheirImages()
     {
         Host h = Play.Boot("Menu", "wait 1", "click Menu.OnSignInWithG");
-        Assert.Equal(250, GameData.GetCoins());
+        Assert.Equal("250", h.Text("coinsText"));
         Assert.Equal("signOutG", h.Find("signGImage").GetComponent<Image>().sprite.name);
+        Assert.Equal("signOut_G", h.Find("signRenderer").GetComponent<Image>().sprite.name);
         h.Then("click Menu.OnSigninAtSettings");
         Assert.Equal("signInG", h.Find("signGImage").GetComponent<Image>().sprite.name);
+        Assert.Equal("signIn_G", h.Find("signRenderer").GetComponent<Image>().sprite.name);
         h.Then("click Menu.OnSigninAtSettings", "click Menu.OnSignInWithF");
-        Assert.Equal(500, GameData.GetCoins());
+        Assert.Equal("500", h.Text("coinsText"));
         Assert.Equal("signOutFb", h.Find("signFImage").GetComponent<Image>().sprite.name);
         Assert.Equal("You just reward 250 coins for first time login", h.Text("destMTxt"));
         h.Clean();

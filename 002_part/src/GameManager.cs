@@ -518,12 +518,14 @@ public class GameManager : MonoBehaviour
 		extraTime += 60;
 		levelTime = 60;
 		_startTime = Time.time;
+		isPageThere = false;
 	}
 
 	void AddArrow()
 	{
 		ShowInGameContent();
 		noOfArrowAvailable += 6;
+		UpageNoOfArrow();
 	}
 
 	/// <summary>

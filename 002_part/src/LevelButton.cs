@@ -23,6 +23,9 @@ public class LevelButton : MonoBehaviour {
     	 // Reads the watch count through Menu.instance, so a Menu instance must exist before this
     	 // runs.
     	 watchCountTxt.text=""+Menu.instance.GetWatchCountLevels(levelNoTemp);
+    	 // Within a theme the lock is read for the global level, as SetStars computes it.
+    	 if(FindObjectOfType<LevelSelection>())
+    	 	levelNoTemp=levelNo+(FindObjectOfType<LevelSelection>().currentThemeIndex-1)*20;
     	
     	if(GameData.IsLevelUnlock(levelNoTemp)==true)
     	{

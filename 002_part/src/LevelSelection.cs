@@ -397,7 +397,7 @@ public class LevelSelection : MonoBehaviour {
 	public void OnWatchVideoToUnlockLevl(LevelButton levelBtn){
 		OnClick();
        rewardsType="Level";
-       currentLevel=levelBtn.levelNo;
+       currentLevel=levelBtn.levelNo+(currentThemeIndex-1)*20;
        Debug.Log("Level to Unlock is "+levelBtn.levelNo);
        if(JAllCalls.instance) JAllCalls.instance.GiveRewards();
 		
@@ -656,7 +656,7 @@ public class LevelSelection : MonoBehaviour {
 
     /// <summary>
     /// Video reward handler. It does nothing unless rewardsType is "Level" or "Coins"; the level
-    /// unlocked is the in-theme number saved in currentLevel.
+    /// unlocked is the global level saved in currentLevel.
     /// </summary>
     public void CallBackVideo()
     {

@@ -244,6 +244,7 @@ public class Menu : MonoBehaviour {
 	{
 		if(!IsClickable())
 			return;
+		lastPage=currentPage;
 		DeTweenMenu();
 		Invoke("TweenStore",0.25f);
 
@@ -847,6 +848,7 @@ public class Menu : MonoBehaviour {
 				GameData.UnlockLevel(currentLevelClicked);
 				PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.yesNo,PopUpManager.TypeOfMessage.levelisUnlock_Succ);
 				watchedIndex=0;
+				rewardType="";
 			}else{
 				// The stored count persists, so reopening a locked level later starts from a
 				// smaller remaining count in GetWatchCountLevels.
@@ -870,6 +872,7 @@ public class Menu : MonoBehaviour {
 				CheckBowDetail();
 				PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.yesNo,PopUpManager.TypeOfMessage.playerIsUnlock_Succ);
 				watchedIndex=0;
+				rewardType="";
 			}else{
 				GameData.SetIsAlreadyWatch("Bow"+currentBow,GameData.GetIsAlreadyWatch("Bow"+currentBow)+1);	
 				
@@ -899,6 +902,7 @@ public class Menu : MonoBehaviour {
 			// then 4000. Being static, the amount carries over scene reloads until a plain coin
 			// video resets it.
 			currentDoubleCoins+=currentDoubleCoins;
+			UpdateCurrency();
 			PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.yesNo,PopUpManager.TypeOfMessage.GetCoins_Succ);
 			rewardType="";
 			break;
@@ -1073,12 +1077,14 @@ public class Menu : MonoBehaviour {
 					JAllCalls.SetIsSignInGoogleCreditGet("true");
 					PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok,PopUpManager.TypeOfMessage.googleloginsucc); 
 					GameData.SetCoins(GameData.GetCoins()+250);
+					UpdateCurrency();
 					JNotification.instance.ToastMessage("Successfully Rewarded 250 Coins");
 				}
 				signGImage.sprite=signOutG;
 			}else{
 				signGImage.sprite=signInG;
 			}
+			SetSignRenderer();
 		}
 	}
 	
@@ -1094,6 +1100,7 @@ public class Menu : MonoBehaviour {
 				JAllCalls.SetIsSignInFacebookCreditGet("true");
 				PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.ok,PopUpManager.TypeOfMessage.facebookloginSucc);  
 				GameData.SetCoins(GameData.GetCoins()+250);
+				UpdateCurrency();
 				if(JNotification.instance){
 					JNotification.instance.ToastMessage("Successfully Rewarded 250 Coins");
 				}

@@ -490,6 +490,7 @@ public class MenuMadness : MonoBehaviour
             case "Coins":
                 // Each watched video adds a fixed 500 coins.
                 GameData.SetCoins(GameData.GetCoins() + 500);
+                rewardType = string.Empty;
                 CheckOtherPanelToDisable();
                 CallBackSuccessGetCoins();
 
