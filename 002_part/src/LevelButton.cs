@@ -24,8 +24,9 @@ public class LevelButton : MonoBehaviour {
     	 // runs.
     	 watchCountTxt.text=""+Menu.instance.GetWatchCountLevels(levelNoTemp);
     	 // Within a theme the lock is read for the global level, as SetStars computes it.
-    	 if(FindObjectOfType<LevelSelection>())
-    	 	levelNoTemp=levelNo+(FindObjectOfType<LevelSelection>().currentThemeIndex-1)*20;
+    	 LevelSelection levelSel=FindObjectOfType<LevelSelection>();
+    	 if(levelSel)
+    	 	levelNoTemp=levelNo+(levelSel.currentThemeIndex-1)*20;
     	
     	if(GameData.IsLevelUnlock(levelNoTemp)==true)
     	{
