@@ -149,8 +149,9 @@ public class Host
     }
 
     static string F(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }
-    static string V(Vector3 v) { return "(" + F(v.x) + "," + F(v.y) + "," + F(v.z) + ")"; }
-    static string C(Color c) { return "(" + F(c.r) + "," + F(c.g) + "," + F(c.b) + "," + F(c.a) + ")"; }
+    static string Tuple(params float[] values) { return "(" + string.Join(",", values.Select(F)) + ")"; }
+    static string V(Vector3 v) { return Tuple(v.x, v.y, v.z); }
+    static string C(Color c) { return Tuple(c.r, c.g, c.b, c.a); }
 
     /// <summary>key=value for what differs from default.</summary>
     public static string Describe(GameObject go)
@@ -167,7 +168,7 @@ public class Host
             if (c is Graphic g && g.color != Color.white) s.Append(" color=" + C(g.color));
             if (c is GUITexture gt && gt.color != new Color(0.5f, 0.5f, 0.5f, 0.5f)) s.Append(" color=" + C(gt.color));
             if (c is GUITexture gi && !gi.pixelInset.Equals(default(Rect)))
-                s.Append(" inset=(" + F(gi.pixelInset.x) + "," + F(gi.pixelInset.y) + "," + F(gi.pixelInset.width) + "," + F(gi.pixelInset.height) + ")");
+                s.Append(" inset=" + Tuple(gi.pixelInset.x, gi.pixelInset.y, gi.pixelInset.width, gi.pixelInset.height));
             if (c is Animator a)
             {
                 if (a.lastTrigger != null) s.Append(" trigger=" + a.lastTrigger);
