@@ -166,10 +166,7 @@ namespace UnityEngine
             List<Component> awake = pendingAwake.ToList();
             pendingAwake.Clear();
             foreach (Component c in awake) Awaken(c);
-            foreach (GameObject go in objects.ToArray())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components.ToArray())
-                        if (c is MonoBehaviour) Call(c, "OnLevelWasLoaded", activeScene.buildIndex);
+            foreach (MonoBehaviour m in Behaviours()) Call(m, "OnLevelWasLoaded", activeScene.buildIndex);
         }
 
         /// <summary>Awake for a component whose object is active, once; while a scene is built it waits for the end.</summary>

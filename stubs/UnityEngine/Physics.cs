@@ -100,14 +100,14 @@ namespace UnityEngine
                     contacts.Add((hit.b, hit.a));
                     if (hit.a.isTrigger || hit.b.isTrigger)
                     {
-                        Send(hit.a, hit.b, "OnTriggerEnter", hit.b);
-                        Send(hit.b, hit.a, "OnTriggerEnter", hit.a);
+                        Send(hit.a, "OnTriggerEnter", hit.b);
+                        Send(hit.b, "OnTriggerEnter", hit.a);
                         continue;
                     }
                     stop = hit.t;
                     body.velocity = Vector3.zero;
-                    Send(hit.a, hit.b, "OnCollisionEnter", new Collision { collider = hit.b });
-                    Send(hit.b, hit.a, "OnCollisionEnter", new Collision { collider = hit.a });
+                    Send(hit.a, "OnCollisionEnter", new Collision { collider = hit.b });
+                    Send(hit.b, "OnCollisionEnter", new Collision { collider = hit.a });
                 }
                 if (body && !body.isKinematic) body.transform.position = from + move * stop;
             }
@@ -115,11 +115,9 @@ namespace UnityEngine
                 || Sweep(p.Item1.Box(p.Item1.transform.position), p.Item2.Box(p.Item2.transform.position), Vector3.zero) > 1);
         }
 
-        static void Send(Collider to, Collider other, string message, object arg)
+        static void Send(Collider to, string message, object arg)
         {
-            if (!to) return;
-            foreach (Component c in to.gameObject.components.ToArray())
-                if (c is MonoBehaviour && c) Engine.Call(c, message, arg);
+            if (to) to.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
         }
 
         /// <summary>The share of move (0..1) at which box a, moving, first touches box b; above 1 when it does not.</summary>
