@@ -102,9 +102,9 @@ public class MenuMadnessTests
         Assert.Contains("share sheet shown", h.Output);
         Assert.Contains("OpenURL market://", h.Output);
         Assert.Contains(ZalviLin.JAllIDS.moregameUrl, h.Output);
-        Assert.Equal("signOut_Image", h.Find("signInRend_Setting").GetComponent<Image>().sprite.name);
+        Assert.Equal("signOut_Image", h.Sprite("signInRend_Setting"));
         h.Then("click MenuMadness.OnSignIn");
-        Assert.Equal("signIn_Image", h.Find("signInRend_Setting").GetComponent<Image>().sprite.name);
+        Assert.Equal("signIn_Image", h.Sprite("signInRend_Setting"));
         h.Then("key Escape");
         Assert.Equal("In", h.Trigger("anim_Exit_Page"));
         h.Then("key Escape");

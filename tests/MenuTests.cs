@@ -163,14 +163,14 @@ public class MenuTests
     {
         Host h = Play.Boot("Menu", "wait 1", "click Menu.OnSignInWithG");
         Assert.Equal("250", h.Text("coinsText"));
-        Assert.Equal("signOutG", h.Find("signGImage").GetComponent<Image>().sprite.name);
-        Assert.Equal("signOut_G", h.Find("signRenderer").GetComponent<Image>().sprite.name);
+        Assert.Equal("signOutG", h.Sprite("signGImage"));
+        Assert.Equal("signOut_G", h.Sprite("signRenderer"));
         h.Then("click Menu.OnSigninAtSettings");
-        Assert.Equal("signInG", h.Find("signGImage").GetComponent<Image>().sprite.name);
-        Assert.Equal("signIn_G", h.Find("signRenderer").GetComponent<Image>().sprite.name);
+        Assert.Equal("signInG", h.Sprite("signGImage"));
+        Assert.Equal("signIn_G", h.Sprite("signRenderer"));
         h.Then("click Menu.OnSigninAtSettings", "click Menu.OnSignInWithF");
         Assert.Equal("500", h.Text("coinsText"));
-        Assert.Equal("signOutFb", h.Find("signFImage").GetComponent<Image>().sprite.name);
+        Assert.Equal("signOutFb", h.Sprite("signFImage"));
         Assert.Equal("You just reward 250 coins for first time login", h.Text("destMTxt"));
         h.Clean();
     }

@@ -26,6 +26,7 @@ static class Play
 
     public static string Text(this Host host, string path) { return host.Find(path).GetComponent<Text>().text; }
     public static bool Shown(this Host host, string path) { return host.Find(path) != null; }
+    public static string Sprite(this Host host, string path) { return host.Find(path).GetComponent<Image>().sprite.name; }
     public static string Trigger(this Host host, string path) { return host.Find(path).GetComponent<Animator>().lastTrigger; }
     public static float ScaleX(this Host host, string path) { return host.Find(path).transform.localScale.x; }
 
