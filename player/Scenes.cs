@@ -290,6 +290,7 @@ public static class Scenes
         splat.AddComponent<Image>();
         Hit_Detector detector = splat.AddComponent<Hit_Detector>();
         Fill(detector);
+        detector.velositydamage = new Vector3(0, 0, 5);
         splat.AddComponent<BlootSplatHandler>().pos = character;
         splat.AddComponent<FadeHandler>();
 

@@ -72,6 +72,7 @@ public class ArcheryPlayer : MonoBehaviour {
 	
 	
 	private Vector3 lastRotation;
+	private Vector3 lastPosition;
 	
 	
 	public  bool Noise = false;
@@ -269,8 +270,9 @@ public class ArcheryPlayer : MonoBehaviour {
 		
 		
 		rotationDif = spineObj.transform.rotation.eulerAngles - lastRotation;
-		positionDif = spineObj.transform.localPosition - positionDif;
+		positionDif = spineObj.transform.localPosition - lastPosition;
 		lastRotation = spineObj.transform.rotation.eulerAngles;
+		lastPosition = spineObj.transform.localPosition;
 		
 		
 		

@@ -81,6 +81,7 @@ public class ArrowHandler : MonoBehaviour
 		if(isHited){
 			return;
 		}
+		isHited=true;
 		// A "Collider" hit plays the ricochet sound at the main camera and removes the arrow.
 		if(col.transform.tag == "Collider"){
 			GameObject ricochetSound=Instantiate(Resources.Load("UnHit"))as GameObject;
@@ -93,6 +94,7 @@ public class ArrowHandler : MonoBehaviour
 		followPosition=transform.position;
 		dummYTransform=new GameObject("dummy");
 		dummYTransform.transform.position=transform.position;
+		Destroy(dummYTransform,5);
 		hitObj=col.gameObject;
 		camObj.transform.parent=null;
 		

@@ -18,7 +18,7 @@ public class DressChanger : MonoBehaviour
 			meshObj[i].GetComponent<SkinnedMeshRenderer>().enabled=false;
 		}
 		// Hides every outfit, then shows one picked at random.
-		meshObj[Random.Range(0,2)].GetComponent<SkinnedMeshRenderer>().enabled=true;
+		meshObj[Random.Range(0,meshObj.Length)].GetComponent<SkinnedMeshRenderer>().enabled=true;
 		print("Its Change");
 	}
 	

@@ -20,7 +20,7 @@ public class FatyGuyStaticHolder : MonoBehaviour {
 		for(int i=0;i<meshObj.Length;i++){
 			meshObj[i].GetComponent<SkinnedMeshRenderer>().enabled=false;
 			}
-		int currentrag=Random.Range(0,2);
+		int currentrag=Random.Range(0,meshObj.Length);
 		meshObj[currentrag].GetComponent<SkinnedMeshRenderer>().enabled=true;
 		print("Its Change");
 

@@ -17,7 +17,7 @@ public class GameManager : MonoBehaviour
 	public static GameManager instance;
 
 	/// <summary>
-	/// Set once a win, time-out or fail page is up; the checks below return early on it so a second
+	/// Set once a win, save-me or fail page is up; the checks below return early on it so a second
 	/// end page never opens over the first.
 	/// </summary>
 	private bool isPageThere;
@@ -183,10 +183,11 @@ public class GameManager : MonoBehaviour
 		// next arrow is checked.
 		ArcheryPlayer.outOfCam = false;
 
-		// Zero arrows opens the arrow save-me page but does not set isPageThere, so a time-out can
-		// still raise its own page afterwards.
+		// Zero arrows opens the arrow save-me page and sets isPageThere, so a time-out does not
+		// raise its own page over it.
 		if (noOfArrowAvailable <= 0)
 		{
+			isPageThere = true;
 			HideInGameContent();
 			OnSaveMeByArrow();			
 		}
@@ -526,6 +527,7 @@ public class GameManager : MonoBehaviour
 		ShowInGameContent();
 		noOfArrowAvailable += 6;
 		UpageNoOfArrow();
+		isPageThere = false;
 	}
 
 	/// <summary>
@@ -746,7 +748,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	private void OnLevelFailed()
 	{
-		// Set here too because the arrow save-me path never set it.
+		// Both save-me pages that lead here have set it already.
 		isPageThere = true;
 		TweenLevelFailed();
 		Invoke("ShowCBannerAd", 2f);

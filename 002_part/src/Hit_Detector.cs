@@ -4,15 +4,15 @@ public class Hit_Detector : MonoBehaviour
 {
 
 	private GameObject GameM;
-	private GameObject arrowDummy;
+	public GameObject arrowDummy;
 	public string deadbodyRootName = "Root"; //root or something
 	public GameObject parentObj;
-	private GameObject bloodDamagePng;
+	public GameObject bloodDamagePng;
 	private Vector3 bloodPos;
 
 
 	int count;
-	private Vector3 velositydamage;
+	public Vector3 velositydamage;
 
 	// Use this for initialization
 	void Start()

@@ -438,6 +438,7 @@ public class Menu : MonoBehaviour {
 			// Remaining videos for the clicked locked level; WatchToUnlock then plays the first
 			// video after 1.25 s.
 			lastWatchCount=GetWatchCountLevels(no);
+			watchedIndex=0;
 			WatchToUnlock();
 		}
 
@@ -563,6 +564,7 @@ public class Menu : MonoBehaviour {
 	public void OnFreeUnlockBow(){
 		rewardType="Bow";
 		lastWatchCount=GetCurrentWatchCountBow(currentBow);
+		watchedIndex=0;
 		PopUpManager.instance.SetMessage(PopUpManager.TypeOfButton.retry,PopUpManager.TypeOfMessage.pleaseWait);
 		Invoke("ShowRewardVideo",1.25f);
 	}
@@ -992,7 +994,7 @@ public class Menu : MonoBehaviour {
 	void ShowAdvanceAd()
 	{
 		
-		if(countSBig==0 || countSBig>=4)
+		if(countSBig==0 || countSBig>=3)
 		{
 			ShowCBigAd();
 		}else{
