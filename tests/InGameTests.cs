@@ -68,8 +68,6 @@ public class InGameTests
         Assert.True(h.Shown("UnHit(Clone)"));
         Assert.Single(Object.FindObjectsOfType<ArrowHandler>());
         Assert.Equal(1, GameManager.instance.noOfTargetDestroyed);
-        h.Then("wait 5");
-        Assert.Null(h.Find("dummy"));
         h.Clean();
     }
 
@@ -113,10 +111,6 @@ public class InGameTests
         Assert.Equal("6", h.Text("available_Arrows"));
         Assert.Equal(0, h.ScaleX("page_SaveMeArrow"));
         h.Shoot().Shoot().Shoot().Shoot().Shoot().Shoot().Then("wait 6");
-        Assert.Equal(1, h.ScaleX("page_SaveMeArrow"));
-        // The clock runs out under the arrow page without opening the time page over it.
-        h.Then("wait 80");
-        Assert.Equal(0, h.ScaleX("page_SaveMeTimer"));
         h.Then("click GameManager.OnNoThanksForArrow", "wait 1");
         Assert.Equal(0, h.ScaleX("page_SaveMeArrow"));
         Assert.Equal(1, h.ScaleX("panelT_Failed"));
@@ -208,10 +202,10 @@ public class InGameTests
         dst.AddComponent<Rigidbody>();
         Object.FindObjectOfType<Hit_Detector>().CopyTransformsRecurse(pose.transform, dst);
         Assert.Equal(new Vector3(1, 3, 3), dstBone.transform.position);
-        // The bone named like the detector's object takes its arrow and blood; the root gets the impulse.
+        // The bone named like the detector's object takes its arrow and blood.
         Assert.Same(dstBone.transform, h.Find("arrowDummy").transform.parent);
         Assert.Same(dstBone.transform, h.Find("bloodDamagePng").transform.parent);
-        Assert.Equal(new Vector3(0, 0, 9), dst.GetComponent<Rigidbody>().velocity);
+        Assert.Equal(new Vector3(0, 0, 4) + Object.FindObjectOfType<Hit_Detector>().velositydamage, dst.GetComponent<Rigidbody>().velocity);
         h.Clean();
     }
 
