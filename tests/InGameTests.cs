@@ -200,12 +200,13 @@ public class InGameTests
         bone.transform.position = new Vector3(1, 3, 3);
         pose.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 4);
         dst.AddComponent<Rigidbody>();
-        Object.FindObjectOfType<Hit_Detector>().CopyTransformsRecurse(pose.transform, dst);
+        Hit_Detector detector = Object.FindObjectOfType<Hit_Detector>();
+        detector.CopyTransformsRecurse(pose.transform, dst);
         Assert.Equal(new Vector3(1, 3, 3), dstBone.transform.position);
         // The bone named like the detector's object takes its arrow and blood.
-        Assert.Same(dstBone.transform, h.Find("arrowDummy").transform.parent);
-        Assert.Same(dstBone.transform, h.Find("bloodDamagePng").transform.parent);
-        Assert.Equal(new Vector3(0, 0, 4) + Object.FindObjectOfType<Hit_Detector>().velositydamage, dst.GetComponent<Rigidbody>().velocity);
+        Assert.Same(dstBone.transform, detector.arrowDummy.transform.parent);
+        Assert.Same(dstBone.transform, detector.bloodDamagePng.transform.parent);
+        Assert.Equal(new Vector3(0, 0, 4) + detector.velositydamage, dst.GetComponent<Rigidbody>().velocity);
         h.Clean();
     }
 
