@@ -102,8 +102,8 @@ public class ArcheryPlayer : MonoBehaviour {
 		// These values replace whatever sensitivity was set in the inspector.
 		sensitivityX=0.8f;
 		sensitivityY=0.8f;
-		loadBow=GameObject.Find("LoadBow") as GameObject;
-		releaseArrow=GameObject.Find("ReleaseBow") as GameObject;
+		loadBow=GameObject.Find("LoadBow");
+		releaseArrow=GameObject.Find("ReleaseBow");
 		EnableBow();
 		arrowDummyinHand=Instantiate(Resources.Load("arrowDummyinHand"))as GameObject;
 		// The dummy is parented two levels above arrowInstPoint and placed at that point's parent,

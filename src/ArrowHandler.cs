@@ -124,7 +124,7 @@ public class ArrowHandler : MonoBehaviour
 		_rigidbody.isKinematic=false;
 		_rigidbody.useGravity=true;
 		
-		GameObject _hitEffect=Instantiate(hitEffect) as GameObject;
+		GameObject _hitEffect=Instantiate(hitEffect);
 		
 		_hitEffect.transform.position=col.transform.position;
 		

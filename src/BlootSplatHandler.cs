@@ -11,7 +11,7 @@ public class BlootSplatHandler : MonoBehaviour
 		// The splat is moved at 2 s, and scaling starts at 2.5 s, so it grows at the new spot.
 		Invoke("SetPosition",2);
 		
-		iTween.ScaleTo(gameObject.transform.gameObject,iTween.Hash("x",240,"y",240,"z",240,"time",2,"delay",2.5f,"easetype", iTween.EaseType.easeOutQuint));
+		iTween.ScaleTo(gameObject,iTween.Hash("x",240,"y",240,"z",240,"time",2,"delay",2.5f,"easetype", iTween.EaseType.easeOutQuint));
 		
 		
 		

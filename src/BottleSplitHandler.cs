@@ -54,7 +54,7 @@ public class BottleSplitHandler : MonoBehaviour {
 	IEnumerator LoadEffectAndDestroyObj(GameObject col){
 		yield return new WaitForSeconds(0.0f);
 		
-				GameObject _hitEffect=Instantiate(hitEffect) as GameObject;
+				GameObject _hitEffect=Instantiate(hitEffect);
 						
 				_hitEffect.transform.position=col.transform.position;
 						
