@@ -21,7 +21,7 @@ public class ArrowHandler : MonoBehaviour
 	
 	private	bool	isHited;
 	
-	private	GameObject	dummYTransform;
+	private	GameObject	dummyObj;
 	// Use this for initialization
 	void Start ()
 	{
@@ -71,8 +71,8 @@ public class ArrowHandler : MonoBehaviour
 		if(camObj && camObj.transform.parent==null){
 			camObj.transform.position=Vector3.Lerp(camObj.transform.position,followPosition + new Vector3(0,2,-5),Time.deltaTime*0.8f);
 			
-			if(dummYTransform){
-				camObj.transform.LookAt(dummYTransform.transform);
+			if(dummyObj){
+				camObj.transform.LookAt(dummyObj.transform);
 			}
 		}	
 	}
@@ -92,9 +92,9 @@ public class ArrowHandler : MonoBehaviour
 		
 		isUnParent=true;
 		followPosition=transform.position;
-		dummYTransform=new GameObject("dummy");
-		dummYTransform.transform.position=transform.position;
-		Destroy(dummYTransform,5);
+		dummyObj=new GameObject("dummy");
+		dummyObj.transform.position=transform.position;
+		Destroy(dummyObj,5);
 		hitObj=col.gameObject;
 		camObj.transform.parent=null;
 		

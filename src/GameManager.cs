@@ -360,9 +360,9 @@ public class GameManager : MonoBehaviour
 		currentTime = Time.time - _startTime;
 
 		int minutes = Mathf.FloorToInt(currentTime / 60);
-		int secoonds = Mathf.FloorToInt(currentTime - minutes * 60);
+		int seconds = Mathf.FloorToInt(currentTime - minutes * 60);
 
-		string timeTaken = string.Format("{0:0}:{1:00}", minutes, secoonds);
+		string timeTaken = string.Format("{0:0}:{1:00}", minutes, seconds);
 		return timeTaken;
 	}
 
@@ -379,9 +379,9 @@ public class GameManager : MonoBehaviour
 		currentTime = levelTime - (Time.time - _startTime);
 
 		int minutes = Mathf.FloorToInt(currentTime / 60);
-		int secoonds = Mathf.FloorToInt(currentTime - minutes * 60);
+		int seconds = Mathf.FloorToInt(currentTime - minutes * 60);
 
-		string timeTaken = string.Format("{0:0}:{1:00}", minutes, secoonds);
+		string timeTaken = string.Format("{0:0}:{1:00}", minutes, seconds);
 		
 		// From 5 s left the beeps start, once per timer run because isStartedBeap guards it.
 		if (currentTime <= 5 && !isPageThere)
