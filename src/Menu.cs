@@ -519,9 +519,7 @@ public class Menu : MonoBehaviour {
 	/// Remaining videos equal the required count minus the count stored under "Bow"+bowNo.
 	/// </summary>
 	int GetCurrentWatchCountBow(int bowNo){
-		int watchCountLeft=0;
-		watchCountLeft= watchCount_Bow[bowNo]-GameData.GetIsAlreadyWatch("Bow"+bowNo);
-		return watchCountLeft;
+		return watchCount_Bow[bowNo]-GameData.GetIsAlreadyWatch("Bow"+bowNo);
 	
 	}
 	/// <summary>
@@ -830,9 +828,7 @@ public class Menu : MonoBehaviour {
 	}
 
 	public int GetWatchCountLevels(int lv){
-		int watchCountLeft=0;
-		watchCountLeft= watchCount_Levels[lv]-GameData.GetIsAlreadyWatch("Level"+lv);
-		return watchCountLeft;
+		return watchCount_Levels[lv]-GameData.GetIsAlreadyWatch("Level"+lv);
 	}
 		
 	/// <summary>
