@@ -279,8 +279,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentT == null ? this : parentT.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>A child by name, or by a path of names separated by '/'.</summary>
         public Transform Find(string n)

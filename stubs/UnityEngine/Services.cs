@@ -7,12 +7,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Log, Exception }
 
     public static class Debug
     {
         public static void Log(object message) { Application.Write(message + "", "", LogType.Log); }
-        public static void LogWarning(object message) { Application.Write(message + "", "", LogType.Warning); }
         public static void LogError(object message) { Application.Write(message + "", Environment.StackTrace, LogType.Error); }
         public static void LogException(Exception e) { Application.Write(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
     }
